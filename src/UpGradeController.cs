@@ -246,8 +246,8 @@ public class UpGradeController : MonoBehaviour {
     /// 震动开关
     /// </summary>
     public void ShakeModelChange() {
-        DataManager.Instance().GameData.IsSoundOn = !DataManager.Instance().GameData.IsSoundOn;
-        if (DataManager.Instance().GameData.IsSoundOn) {
+        DataManager.Instance().GameData.IsShakeOn = !DataManager.Instance().GameData.IsShakeOn;
+        if (DataManager.Instance().GameData.IsShakeOn) {
             GameManager.Instance().ShakeOpen();
         }
         else {
