@@ -15,7 +15,6 @@ public class UpGradeController : MonoBehaviour {
     public GameObject obj1;
     public GameObject text;
     IEnumerator SpeedCor;
-    private static Action af;
 
     void Start() {
         // AudioPlay needs an AudioSource on this same GameObject.
