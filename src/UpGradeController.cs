@@ -202,8 +202,8 @@ public class UpGradeController : MonoBehaviour {
             // The whole hours are counted with integer division. Three or more hours pays a flat
             // 7000. Anything shorter pays (seconds / 10) * 2, so 7200 s gives 720 * 2 = 1440, and
             // 15 s gives 1 * 2 = 2.
-            int many = offlineTime / 3600;
-            if (many >= 3) {
+            int hours = offlineTime / 3600;
+            if (hours >= 3) {
                 GameManager.Instance().ChangeMoney(7000, true, true);
             }
             else {
