@@ -286,8 +286,7 @@ public class UpGradeController : MonoBehaviour {
     /// 更多游戏
     /// </summary>
     public void MoreGame() {
-        string url = "http://moregames.example/cps/c.php?c=000000";
-        Application.OpenURL(url);
+        Application.OpenURL("http://moregames.example/cps/c.php?c=000000");
     }
 
     [DllImport("__Internal")]
